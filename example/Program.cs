@@ -9,7 +9,6 @@ using BepInEx;
 using Peak;
 using PeakNativeUi;
 using Photon.Pun;
-using Photon.Realtime;
 using RollOfTheScout.Shared;
 using RollOfTheScoutClient;
 using TMPro;

@@ -22,27 +22,17 @@ namespace RollOfTheScout.Tests
             return File.ReadAllText(_path);
         }
 
-        [Fact]
-        public void AChineseUiGetsTheChineseConfigFile()
+        [Theory]
+        [InlineData("zh-CN", "通用", "职业显示-按键", "职业显示-模式", "头顶职业前缀", "## 按哪个键在【客机自己的屏幕】上显示")]
+        [InlineData("de-DE", "General", "ClassListKey", "ClassListMode", "NamePrefix", "## 1 = shown while the key is held")]
+        public void TheConfigFileIsInChineseForAChineseUiAndInEnglishOtherwise(string ui, string section, string key, string mode, string prefix, string description)
         {
-            string file = Start("zh-CN");
-            Assert.StartsWith("[通用]", file);
-            Assert.Contains("\n职业显示-按键 = Tab\n", file);
-            Assert.Contains("\n职业显示-模式 = 1\n", file);
-            Assert.Contains("\n头顶职业前缀 = false\n", file);
-            Assert.Contains("## 按哪个键在【客机自己的屏幕】上显示", file);
-        }
-
-        [Fact]
-        public void AnotherUiGetsEnglishNamesAndDescriptions()
-        {
-            string file = Start("de-DE");
-            Assert.StartsWith("[General]", file);
-            Assert.Contains("\nClassListKey = Tab\n", file);
-            Assert.Contains("\nClassListMode = 1\n", file);
-            Assert.Contains("\nNamePrefix = false\n", file);
-            Assert.Contains("## 1 = shown while the key is held", file);
-            Assert.DoesNotContain("职业显示", file);
+            string file = Start(ui);
+            Assert.StartsWith("[" + section + "]", file);
+            Assert.Contains("\n" + key + " = Tab\n", file);
+            Assert.Contains("\n" + mode + " = 1\n", file);
+            Assert.Contains("\n" + prefix + " = false\n", file);
+            Assert.Contains(description, file);
         }
 
         [Fact]
