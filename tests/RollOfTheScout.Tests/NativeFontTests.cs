@@ -10,9 +10,12 @@ namespace RollOfTheScout.Tests
     {
         public NativeFontTests() => Reset();
 
+        private static void ForgetCachedFont() =>
+            typeof(NativeFont).GetField("_resolved", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+
         private static void Reset()
         {
-            typeof(NativeFont).GetField("_resolved", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ForgetCachedFont();
             foreach (TMP_FontAsset font in Resources.FindObjectsOfTypeAll<TMP_FontAsset>()) Object.Destroy(font);
             foreach (PlayerName label in Resources.FindObjectsOfTypeAll<PlayerName>()) Object.Destroy(label.gameObject);
             FontFallbackSwapper.instance = null;
@@ -52,7 +55,7 @@ namespace RollOfTheScout.Tests
             new GameObject("Swapper").AddComponent<FontFallbackSwapper>().mainBaseFont = Font("Base", loaded: false);
             Assert.Equal("Base", NativeFont.Resolve().name);
 
-            typeof(NativeFont).GetField("_resolved", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ForgetCachedFont();
             var label = new GameObject("PlayerName").AddComponent<PlayerName>();
             label.text = label.gameObject.AddComponent<TMP_Text>();
             label.text.font = Font("Label", loaded: false);
