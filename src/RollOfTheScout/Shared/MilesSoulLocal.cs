@@ -250,7 +250,7 @@ namespace RollOfTheScout.Shared
         public void NotifyCloneUsed(Character holder, bool success)
         {
             if (!success || !IsActiveFor(holder)) return;
-            OnGemUsed(holder, "Amulet_Clone", MilesLocalGemUsage.SelfUse, true);
+            OnGemUsed(holder, AmuletClone, MilesLocalGemUsage.SelfUse, true);
         }
 
         private static bool TryGemName(Item item, out string gemName)
