@@ -343,12 +343,12 @@ namespace RollOfTheScout.Shared
         {
             // The synced amount is scaled to petrification points. For example, 0.25 becomes 25
             // points; negative or tiny values queue nothing.
-            int ticks = Mathf.RoundToInt(Mathf.Max(0f, amount) * 100f);
-            if (ticks <= 0) return;
+            int points = Mathf.RoundToInt(Mathf.Max(0f, amount) * 100f);
+            if (points <= 0) return;
             if (_reduce == null) _reduce = new PendingReduce();
             // Uses within the delay add up, and each one pushes the write back to 0.35 s after the
             // latest use.
-            _reduce.Amount += ticks;
+            _reduce.Amount += points;
             _reduce.FireAt = Time.time + ReduceDelay;
         }
 
