@@ -242,8 +242,7 @@ namespace RollOfTheScout.Shared
         public void NotifyGemUsed(Item item, Character holder, MilesLocalGemUsage usage, bool cloneSuccess = false)
         {
             if (item == null || !IsActiveFor(holder)) return;
-            string gemName;
-            if (!TryGemName(item, out gemName)) return;
+            if (!TryGemName(item, out string gemName)) return;
             OnGemUsed(holder, gemName, usage, cloneSuccess);
         }
 
@@ -256,10 +255,9 @@ namespace RollOfTheScout.Shared
         private static bool TryGemName(Item item, out string gemName)
         {
             gemName = null;
-            Item prefab;
             // The gem is identified by the database prefab's object name, which is what IsGem
             // compares against.
-            if (item == null || !ItemDatabase.TryGetItem(item.itemID, out prefab) || prefab == null) return false;
+            if (item == null || !ItemDatabase.TryGetItem(item.itemID, out Item prefab) || prefab == null) return false;
             gemName = prefab.gameObject.name;
             return IsGem(gemName);
         }
