@@ -87,7 +87,7 @@ namespace RollOfTheScout.Tests
         public void LeavingTheRoomBecomingMasterOrTheAirportResetsTheRun(string how)
         {
             FromMaster(State);
-            Gem(MilesSoulLocal.AmuletSuperJump).gameObject.AddComponent<Action_SuperJumpAmulet>().RunAction();
+            Use(MilesSoulLocal.AmuletSuperJump);
             if (how == "leave") PhotonNetwork.LeaveRoom();
             else if (how == "master") PhotonNetwork.SetMasterClient(1);
             else SceneManager.LoadScene("Airport");

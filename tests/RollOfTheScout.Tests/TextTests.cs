@@ -1,8 +1,5 @@
-using PeakNativeUi;
 using RollOfTheScout.Shared;
 using RollOfTheScoutClient;
-using TMPro;
-using UnityEngine;
 using Xunit;
 
 namespace RollOfTheScout.Tests
